@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.Web;
 
 namespace CampusGiveLessonsCommon
 {
@@ -14,9 +15,9 @@ namespace CampusGiveLessonsCommon
          public static string AccessMsg(string param1, string param2, string param3)
          {
              string str_ret = "{";
-             str_ret += "\"param1\":\"" + param1 + "\"";
-             str_ret += ",\"param2\":\"" + param2 + "\"";
-             str_ret += ",\"param3\":\"" + param3 + "\"";
+             str_ret += "\"param1\":\"" + HttpUtility.JavaScriptStringEncode(param1) + "\"";
+             str_ret += ",\"param2\":\"" + HttpUtility.JavaScriptStringEncode(param2) + "\"";
+             str_ret += ",\"param3\":\"" + HttpUtility.JavaScriptStringEncode(param3) + "\"";
              str_ret += "}";
              return str_ret;
          }

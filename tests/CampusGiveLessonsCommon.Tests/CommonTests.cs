@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.Json;
 using System.Threading.Tasks;
 using CampusGiveLessonsCommon;
 using Xunit;
@@ -13,6 +14,8 @@ public class CommonTests
     public void AccessMsgBuildsJsonOfThreeParams()
     {
         Assert.Equal("{\"param1\":\"课程\",\"param2\":\"\",\"param3\":\"3\"}", Common.AccessMsg("课程", "", "3"));
+        JsonElement json = JsonDocument.Parse(Common.AccessMsg("a\"b", "c\\d", "e\nf")).RootElement;
+        Assert.Equal(new[] { "a\"b", "c\\d", "e\nf" }, new[] { json.GetProperty("param1").GetString(), json.GetProperty("param2").GetString(), json.GetProperty("param3").GetString() });
     }
 
     [Fact]
